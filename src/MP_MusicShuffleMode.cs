@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Default and Off are separate members.
+/// </summary>
+public enum MP_MusicShuffleMode
+{
+	Default,
+	Off,
+	Songs,
+	Albums
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class RotateOnTriggerEnter : MonoBehaviour
+{
+	/// <summary>
+	/// x latches on the first player contact, so the push and spin happen only once.
+	/// </summary>
+	bool x = false;
+	void OnTriggerEnter(Collider col) {
+		if ((x == false) && (col.tag == "playercat"))
+		{x = true;
+			// Needs a Rigidbody on this same object.
+			GetComponent<Rigidbody>().AddForce(new Vector3(0, 1400, 0));
+			GetComponent<Rigidbody>().AddTorque(new Vector3(30000, 0, 0));
+		}
+	}
+}

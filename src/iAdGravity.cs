@@ -1,0 +1,12 @@
+using UnityEngine;
+
+#region enums
+/// <summary>
+/// Vertical placement of the ad, top or bottom.
+/// </summary>
+public enum iAdGravity
+{
+	TOP,
+	BOTTOM
+}
+#endregion
