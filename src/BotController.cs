@@ -132,8 +132,8 @@ public class BotController : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Outside gameStart nothing moves, and the corpse timer is paused.
-		if (gm.gameState == GameManager.GameState.gameStart) {
+		// Outside Play nothing moves, and the corpse timer is paused.
+		if (gm.gameState == GameManager.GameState.Play) {
 			if (!isded) {
 				if (healthCurrent > 0) {
 					// Any damage makes the animal aggressive, and nothing here resets it.
@@ -279,7 +279,7 @@ public class BotController : MonoBehaviour {
 						}
 				}
 			}else {
-				// The corpse stays for 30 seconds of gameStart time and is then destroyed.
+				// The corpse stays for 30 seconds of Play time and is then destroyed.
 				dedtimer -= Time.deltaTime;
 				if (dedtimer < 0f) {
 					Destroy (this.gameObject);
