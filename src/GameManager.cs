@@ -257,10 +257,11 @@ public class GameManager : MonoBehaviour {
 
 		PlayerPrefs.SetInt("PENERGY", playerInfo.PENERGY);
 
-		// Food is floored to 50 in memory, but no "PFOOD" key is written here.
 		if (playerInfo.PFOOD < 50) {
 			playerInfo.PFOOD = 50;
 		}
+
+		PlayerPrefs.SetInt("PFOOD", playerInfo.PFOOD);
 
 		PlayerPrefs.SetInt("XP", playerInfo.XP);
 		PlayerPrefs.SetInt("PLEVEL", playerInfo.PLEVEL);
