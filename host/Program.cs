@@ -68,7 +68,7 @@ public static class Program
 				else if (table.TryGetValue(a[0], out var command)) Engine.Run(() => command(a));
 				else throw new ArgumentException("unknown command in the " + Engine.Scene + " scene: " + a[0]);
 			}
-			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+			catch (Exception e)
 			{
 				Console.WriteLine("error: " + e.Message);
 				continue;

@@ -74,8 +74,7 @@ namespace UnityEngine
 		public static void Run(Action action)
 		{
 			try { action(); }
-			catch (Exception e) { Console.Error.WriteLine(e); }
-			EndOfFrame();
+			finally { EndOfFrame(); }
 		}
 
 		/// <summary>A trigger contact between two objects with colliders begins (enter) or ends:
