@@ -99,12 +99,13 @@ public static class Program
 		}
 		GameManager gm = Gm;
 		PlayerController pc = Pc;
+		ShowHide buttons = GameObject.Find("ShowHide").GetComponent<ShowHide>();
 		s.Add("state: " + gm.gameState + ", level " + gm.playerInfo.LevelCurrent + ", mission: " + pc.textmission.GetComponent<Text>().text);
 		s.Add("health " + pc.healthCurrent + ", energy " + pc.energyCurrent + ", food " + pc.foodCurrent + ", air " + pc.airCurrent);
 		s.Add("XP " + gm.playerInfo.XP + ", player level " + gm.playerInfo.PLEVEL);
 		s.Add("killed: wolf " + pc.counterWolf + ", fox " + pc.counterFox + ", stag " + pc.counterStag + ", fish " + pc.counterFish);
 		s.Add("shown: " + Shown(gm.screenGame, gm.screenPause, gm.screenWin, gm.screenLose, pc.btnFood, pc.swimBtn,
-			GameObject.Find("ShowHide").GetComponent<ShowHide>().btn1, GameObject.Find("ShowHide").GetComponent<ShowHide>().btn2) + " " + Shown(pc.tutorials));
+			buttons.btn1, buttons.btn2) + " " + Shown(pc.tutorials));
 		if (gm.screenWin.activeSelf) s.Add("win: " + pc.winXP.text + ", stars " + gm.screenWin.transform.Find("Image").GetComponent<Image>().sprite.name);
 		s.Add("bear at " + pc.player.transform.position);
 		foreach (var g in GameObject.FindGameObjectsWithTag("dino").Concat(GameObject.FindGameObjectsWithTag("food")))

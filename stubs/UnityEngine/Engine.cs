@@ -180,7 +180,7 @@ namespace UnityEngine
 						if (t != typeof(Transform))
 							foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 								f.SetValue(pair.Value, Remap(f.GetValue(source), map));
-			if (!building && copy.activeInHierarchy) foreach (var g in Tree(copy)) if (g.activeInHierarchy) Wake(g);
+			Activated(copy);
 			return copy;
 		}
 
