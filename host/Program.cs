@@ -1,5 +1,5 @@
 // The Unity player's part: loads the menu, then turns each typed line into a button press, a
-// joystick move or frames of time, and prints what changed.
+// joystick move or frames of time, and prints what changed and what went away.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,6 +10,7 @@ using UnityEngine.UI;
 public static class Program
 {
 	static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+	static string N(float f) => f.ToString("0.##", CultureInfo.InvariantCulture);
 	static GameManager Gm => GameObject.Find("GameManager").GetComponent<GameManager>();
 	static PlayerController Pc => GameObject.Find("GameManager").GetComponent<PlayerController>();
 	static MenuManager Mm => GameObject.Find("MenuManager").GetComponent<MenuManager>();
@@ -32,6 +33,9 @@ public static class Program
 		["eat"] = a => Pc.PlayerFood(),
 		["swim"] = a => Pc.SwimSet(a[1] == "on"),
 		["state"] = a => Gm.ChangeState(a[1]),
+		// The scene's pause and resume buttons.
+		["pause"] = a => { Gm.ChangeState("Pause"); Gm.screenPause.SetActive(true); },
+		["resume"] = a => { Gm.screenPause.SetActive(false); Gm.ChangeState("Play"); },
 		["buy"] = a => Pc.BuyXP(a[1]),
 		["restart"] = a => Gm.LevelRestart(),
 		["next"] = a => Gm.LevelNext(),
@@ -57,34 +61,50 @@ public static class Program
 		{
 			string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (a.Length == 0) continue;
-			List<string> before = Status();
-			GameObject scene = GameObject.Find(Engine.Scene == "menu" ? "MenuManager" : "GameManager");
+			Lines before = Status();
 			try
 			{
 				var table = Engine.Scene == "menu" ? menu : game;
 				if (a[0] == "status") before.Clear();
 				else if (a[0] == "wait") for (int i = (int)Math.Round(F(a[1]) * 30); i > 0; i--) Engine.Step(1 / 30f);
-				else if (a[0] == "touch" || a[0] == "leave") Touch(a, a[0] == "touch");
-				else if (table.TryGetValue(a[0], out var command)) Engine.Run(() => command(a));
-				else throw new ArgumentException("unknown command in the " + Engine.Scene + " scene: " + a[0]);
+				else
+				{
+					if (a[0] == "touch" || a[0] == "leave") Touch(a, a[0] == "touch");
+					else if (table.TryGetValue(a[0], out var command)) Engine.Run(() => command(a));
+					else throw new ArgumentException("unknown command in the " + Engine.Scene + " scene: " + a[0]);
+					// The player sees a press on the frame it happens in; after a scene load, the new
+					// scene's first frame.
+					Engine.Step(1 / 30f);
+				}
 			}
 			catch (Exception e)
 			{
 				Console.WriteLine("error: " + e.Message);
 				continue;
 			}
-			if (scene == null) Engine.Step(1 / 30f); // a new scene shows its first frame
-			var changed = Status().Except(before).ToList();
+			Lines after = Status();
+			var changed = before.Where(b => !after.Any(n => n.thing.Equals(b.thing))).Select(b => "gone: " + b.line)
+				.Concat(after.Select(n => n.line).Except(before.Select(b => b.line))).ToList();
 			Console.WriteLine(changed.Count == 0 ? "(nothing changed)" : string.Join(Environment.NewLine, changed));
 		}
 	}
 
-	static string Shown(params GameObject[] objects) => string.Join(" ", objects.Where(g => g.activeInHierarchy).Select(g => g.name));
+	/// <summary>Those shown; a destroyed one is left out.</summary>
+	static IEnumerable<GameObject> Active(GameObject[] objects) => objects.Where(g => g != null && g.activeInHierarchy);
+
+	static string Shown(params GameObject[] objects) => string.Join(" ", Active(objects).Select(g => g.name));
+
+	/// <summary>Status lines, each with its thing: an animal's object, or else the line's first word. A
+	/// line has gone when no line of the next status has its thing.</summary>
+	class Lines : List<(object thing, string line)>
+	{
+		public void Add(string line, object thing = null) => Add((thing ?? line.Split(' ')[0], line));
+	}
 
 	/// <summary>What the player sees, a line a thing.</summary>
-	static List<string> Status()
+	static Lines Status()
 	{
-		var s = new List<string> { "scene: " + Engine.Scene };
+		var s = new Lines { "scene: " + Engine.Scene };
 		if (Engine.Scene == "menu")
 		{
 			MenuManager mm = Mm;
@@ -104,12 +124,29 @@ public static class Program
 		s.Add("health " + pc.healthCurrent + ", energy " + pc.energyCurrent + ", food " + pc.foodCurrent + ", air " + pc.airCurrent);
 		s.Add("XP " + gm.playerInfo.XP + ", player level " + gm.playerInfo.PLEVEL);
 		s.Add("killed: wolf " + pc.counterWolf + ", fox " + pc.counterFox + ", stag " + pc.counterStag + ", fish " + pc.counterFish);
+		Transform hud = gm.screenGame.transform;
 		s.Add("shown: " + Shown(gm.screenGame, gm.screenPause, gm.screenWin, gm.screenLose, pc.btnFood, pc.swimBtn,
-			buttons.btn1, buttons.btn2) + " " + Shown(pc.tutorials));
-		if (gm.screenWin.activeSelf) s.Add("win: " + pc.winXP.text + ", stars " + gm.screenWin.transform.Find("Image").GetComponent<Image>().sprite.name);
-		s.Add("bear at " + pc.player.transform.position);
+			hud.Find("btnMis").gameObject, hud.Find("GameMenu").gameObject, buttons.btn1, buttons.btn2) + " " +
+			string.Join(" ", Active(pc.tutorials).Select(g => g.name + " (height " + N(g.transform.localPosition.y) + ")")));
+		s.Add("bars: health " + N(pc.barHealth.BarIndicator.transform.localScale.x) + ", energy " + N(pc.barEnergy.BarIndicator.transform.localScale.x) +
+			", food " + N(pc.barFood.BarIndicator.transform.localScale.x) + ", air " + N(pc.barOO.BarIndicator.transform.localScale.x) +
+			"; red flashes " + N(pc.FadeRed.GetComponent<Image>().color.a) + " " + N(pc.FadeRedOO.GetComponent<Image>().color.a) + "; fog " + N(RenderSettings.fogEndDistance));
+		if (gm.screenWin.activeSelf)
+		{
+			s.Add("win: " + pc.winXP.text + ", stars " + gm.screenWin.transform.Find("Image").GetComponent<Image>().sprite.name);
+			s.Add("evolve: health " + pc.barHealthE.pcur + ", energy " + pc.barEnergyE.pcur + ", food " + pc.barFoodE.pcur + ", " + pc.evolveXP.text);
+		}
+		Transform bear = pc.player.transform;
+		s.Add("bear at " + bear.position + ", facing " + N(bear.rotation.eulerAngles.y) + ", velocity " + pc.player.GetComponent<Rigidbody>().velocity);
+		GameObject car = GameObject.Find("Car");
+		s.Add("car at " + car.transform.position + ", body " + (car.transform.Find("CarBody").GetComponent<Renderer>().enabled ? "shown" : "hidden") +
+			"; crate velocity " + GameObject.Find("Crate").GetComponent<Rigidbody>().velocity + "; snow at " + GameObject.Find("Snow").transform.position);
 		foreach (var g in GameObject.FindGameObjectsWithTag("dino").Concat(GameObject.FindGameObjectsWithTag("food")))
-			s.Add(g.name + ": health " + g.GetComponent<BotController>().healthCurrent + " at " + g.transform.position);
+		{
+			var bot = g.GetComponent<BotController>();
+			var pips = g.GetComponentInChildren<HealthIndicator>();
+			s.Add(g.name + ": health " + bot.healthCurrent + ", state " + bot.state + (pips == null ? "" : ", pips " + pips.ind.Count(p => p.activeSelf)) + " at " + g.transform.position, g);
+		}
 		return s;
 	}
 }
