@@ -92,6 +92,9 @@ public static class Program
 	/// <summary>Those shown; a destroyed one is left out.</summary>
 	static IEnumerable<GameObject> Active(GameObject[] objects) => objects.Where(g => g != null && g.activeInHierarchy);
 
+	/// <summary>How full a bar shows: its indicator's x scale.</summary>
+	static string Fill(Bar bar) => N(bar.BarIndicator.transform.localScale.x);
+
 	static string Shown(params GameObject[] objects) => string.Join(" ", Active(objects).Select(g => g.name));
 
 	/// <summary>Status lines, each with its thing: an animal's object, or else the line's first word. A
@@ -128,8 +131,7 @@ public static class Program
 		s.Add("shown: " + Shown(gm.screenGame, gm.screenPause, gm.screenWin, gm.screenLose, pc.btnFood, pc.swimBtn,
 			hud.Find("btnMis").gameObject, hud.Find("GameMenu").gameObject, buttons.btn1, buttons.btn2) + " " +
 			string.Join(" ", Active(pc.tutorials).Select(g => g.name + " (height " + N(g.transform.localPosition.y) + ")")));
-		s.Add("bars: health " + N(pc.barHealth.BarIndicator.transform.localScale.x) + ", energy " + N(pc.barEnergy.BarIndicator.transform.localScale.x) +
-			", food " + N(pc.barFood.BarIndicator.transform.localScale.x) + ", air " + N(pc.barOO.BarIndicator.transform.localScale.x) +
+		s.Add("bars: health " + Fill(pc.barHealth) + ", energy " + Fill(pc.barEnergy) + ", food " + Fill(pc.barFood) + ", air " + Fill(pc.barOO) +
 			"; red flashes " + N(pc.FadeRed.GetComponent<Image>().color.a) + " " + N(pc.FadeRedOO.GetComponent<Image>().color.a) + "; fog " + N(RenderSettings.fogEndDistance));
 		if (gm.screenWin.activeSelf)
 		{
