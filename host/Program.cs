@@ -126,7 +126,7 @@ public static class Program
 		s.Add("state: " + gm.gameState + ", level " + gm.playerInfo.LevelCurrent + ", mission: " + pc.textmission.GetComponent<Text>().text);
 		s.Add("health " + pc.healthCurrent + ", energy " + pc.energyCurrent + ", food " + pc.foodCurrent + ", air " + pc.airCurrent);
 		s.Add("XP " + gm.playerInfo.XP + ", player level " + gm.playerInfo.PLEVEL);
-		s.Add("killed: wolf " + pc.counterWolf + ", fox " + pc.counterFox + ", stag " + pc.counterStag + ", fish " + pc.counterFish);
+		s.Add("killed: wolf " + pc.counterWolf + ", fox " + pc.counterFox + ", stag " + pc.counterStag + ", polar " + pc.counterPolarmen + ", fish " + pc.counterFish);
 		Transform hud = gm.screenGame.transform;
 		s.Add("shown: " + Shown(gm.screenGame, gm.screenPause, gm.screenWin, gm.screenLose, pc.btnFood, pc.swimBtn,
 			hud.Find("btnMis").gameObject, hud.Find("GameMenu").gameObject, buttons.btn1, buttons.btn2) + " " +

@@ -273,7 +273,7 @@ public class BotController : MonoBehaviour {
 					else if (this.name == "BotPolar") {
 						this.gameObject.tag = "food";
 						gm.playerInfo.XP += 100;
-						GameObject.Find ("GameManager").GetComponent<PlayerController> ().counterWolf++;
+						GameObject.Find ("GameManager").GetComponent<PlayerController> ().counterPolarmen++;
 						anim.Play("die");
 						GameObject.Find ("GameManager").GetComponent<PlayerController> ().SoundPlay ("soundDiePolar");
 						}

@@ -417,7 +417,7 @@ public class PlayerController : MonoBehaviour {
                 {
                     player.transform.Translate(transform.forward * runSpeed * Time.deltaTime * gm.JoyPos.y);
                 }
-                else if (gm.JoyPos.y < 0.2f)
+                else if (gm.JoyPos.y < 0)
                 {
                     animstate = 5;
                     player.transform.Translate(transform.forward * runSpeed * Time.deltaTime * gm.JoyPos.y/2);

@@ -205,8 +205,9 @@ public class SpawnBot : MonoBehaviour {
                             {
 
                                 md = 99999;
-                                // This branch does not refresh dinos before measuring, so it
-                                // measures against the array as last stored.
+
+                                plc.dinos = null;
+                                plc.dinos = GameObject.FindGameObjectsWithTag("dino");
                                 for (int i = 0; i < plc.dinos.Length; i++)
                                 {
 

@@ -20,7 +20,7 @@ public class optimizeLOD : MonoBehaviour {
 
     }
 	void Update () {
-        if (on)
+        if (on && g.Length > 0)
         {
             // x is incremented first, so the first pass starts at index 1.
             for (int i = 1;i <= 5;i++)
