@@ -25,7 +25,7 @@ public class Bar : UnityEngine.MonoBehaviour {
 		} else {
 			pcur = a;
 		}
-		dx = (float)pcur / (float)pmax;
+		dx = (float)pcur / pmax;
 		if (dx > 1) {
 			dx = 1;
 		} else if (dx < 0){
@@ -43,7 +43,7 @@ public class Bar : UnityEngine.MonoBehaviour {
 	/// </summary>
 	void Update() {
 
-		dx = (float)pcur / (float)pmax;
+		dx = (float)pcur / pmax;
 		if (dx > 1) {
 			dx = 1;
 		} else if (dx < 0){

@@ -16,7 +16,7 @@ public class HealthIndicator : MonoBehaviour {
 
 		for (int i = 0; i < ind.Length; i++) {
 			// At 45/100 health proc is 4.4, so pips 0–4 show full and the rest show empty.
-			proc = (float)botc.healthCurrent / (float)botc.healthMax * 10f - 0.1f;
+			proc = (float)botc.healthCurrent / botc.healthMax * 10f - 0.1f;
 			if (proc > i) {
 				ind[i].SetActive(true);
 				indb[i].SetActive(false);

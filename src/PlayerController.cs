@@ -722,8 +722,7 @@ public class PlayerController : MonoBehaviour {
             {
                 // While the stick rests, Range(1,300) gives roughly one energy point per 299
                 // frames, capped at 100.
-                int rr = UnityEngine.Random.Range(1, 300);
-                if (rr == 7)
+                if (UnityEngine.Random.Range(1, 300) == 7)
                 {
                     energyCurrent++;
                 }

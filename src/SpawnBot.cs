@@ -100,7 +100,7 @@ public class SpawnBot : MonoBehaviour {
                             // present, md stays 99999 and the bot spawns.
                             if (md > 15)
                             {
-                                g = Instantiate(Resources.Load("BotWolf") as GameObject, transform.position + new Vector3(0, 1.5f, 0), Quaternion.Euler(new Vector3(0, Random.Range(0, 359), 0))) as GameObject;
+                                g = Instantiate(Resources.Load("BotWolf"), transform.position + new Vector3(0, 1.5f, 0), Quaternion.Euler(new Vector3(0, Random.Range(0, 359), 0))) as GameObject;
                                 g.transform.parent = GameObject.Find("_PolarBearBots").transform;
                                 g.name = "BotWolf";
 
