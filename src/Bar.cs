@@ -9,7 +9,7 @@ public class Bar : UnityEngine.MonoBehaviour {
 
 	public GameObject BarIndicator;
 	public GameObject BarBack;
-	private float dx;
+	private float fill;
 
 	void Awake() {
 		BarIndicator.GetComponent<Image> ().color = barColor;
@@ -25,13 +25,13 @@ public class Bar : UnityEngine.MonoBehaviour {
 		} else {
 			pcur = a;
 		}
-		dx = (float)pcur / pmax;
-		if (dx > 1) {
-			dx = 1;
-		} else if (dx < 0){
-			dx = 0;
+		fill = (float)pcur / pmax;
+		if (fill > 1) {
+			fill = 1;
+		} else if (fill < 0){
+			fill = 0;
 		}
-		BarIndicator.transform.localScale = new Vector3(dx, 1, 1);
+		BarIndicator.transform.localScale = new Vector3(fill, 1, 1);
 	}
 	public void SetMax(int a){
 		if (a > 0) {
@@ -43,13 +43,13 @@ public class Bar : UnityEngine.MonoBehaviour {
 	/// </summary>
 	void Update() {
 
-		dx = (float)pcur / pmax;
-		if (dx > 1) {
-			dx = 1;
-		} else if (dx < 0){
-			dx = 0;
+		fill = (float)pcur / pmax;
+		if (fill > 1) {
+			fill = 1;
+		} else if (fill < 0){
+			fill = 0;
 		}
-		BarIndicator.transform.localScale = new Vector3(dx, 1, 1);
+		BarIndicator.transform.localScale = new Vector3(fill, 1, 1);
 	}
 	
 }

@@ -17,9 +17,9 @@ public class BotController : MonoBehaviour {
 	public bool moveback;
 
 	float runSpeed, turnSpeed;
-	bool isded;
+	bool isDead;
 	Animation anim;
-	float dedtimer;
+	float deadTimer;
 	bool rt;
 	GameManager gm;
 
@@ -28,7 +28,7 @@ public class BotController : MonoBehaviour {
 	bool fly;
 
 	void Awake() {
-		dedtimer = 30f;
+		deadTimer = 30f;
 		healthCurrent = healthMax;
 		// Names are compared with and without the "(Clone)" suffix that Unity adds to instantiated
 		// copies.
@@ -134,7 +134,7 @@ public class BotController : MonoBehaviour {
 	void Update () {
 		// Outside Play nothing moves, and the corpse timer is paused.
 		if (gm.gameState == GameManager.GameState.Play) {
-			if (!isded) {
+			if (!isDead) {
 				if (healthCurrent > 0) {
 					// Any damage makes the animal aggressive, and nothing here resets it.
 					if (healthCurrent < healthMax) {
@@ -247,8 +247,8 @@ public class BotController : MonoBehaviour {
 					}
 				}
 				else {
-					// isded latches, so XP, counters and the food tag are granted once per death.
-					isded = true;
+					// isDead latches, so XP, counters and the food tag are granted once per death.
+					isDead = true;
 					if (this.name == "BotStag") {
 						gm.playerInfo.XP += 120;
 						GameObject.Find ("GameManager").GetComponent<PlayerController> ().counterStag++;
@@ -280,8 +280,8 @@ public class BotController : MonoBehaviour {
 				}
 			}else {
 				// The corpse stays for 30 seconds of Play time and is then destroyed.
-				dedtimer -= Time.deltaTime;
-				if (dedtimer < 0f) {
+				deadTimer -= Time.deltaTime;
+				if (deadTimer < 0f) {
 					Destroy (this.gameObject);
 				}
 			}

@@ -13,10 +13,10 @@ public class FadeRed : MonoBehaviour
     GameManager gm;
     PlayerController pl;
     public float speed;
-    float t;
+    float alpha;
     void Awake()
     {
-        t = 0f;
+        alpha = 0f;
         gm = GameObject.Find("GameManager").GetComponent<GameManager>();
         pl = GameObject.Find("GameManager").GetComponent<PlayerController>();
     }
@@ -24,7 +24,7 @@ public class FadeRed : MonoBehaviour
     public void StartFade()
     {
         GetComponent<Image>().color = new Color(color.r,color.g,color.b,intensity);
-        t = intensity;
+        alpha = intensity;
         on = true;
     }
 
@@ -34,11 +34,11 @@ public class FadeRed : MonoBehaviour
         {
             if (on)
             {
-                t -= Time.deltaTime*speed;
-                GetComponent<Image>().color = new Color(color.r, color.g, color.b, t);
+                alpha -= Time.deltaTime*speed;
+                GetComponent<Image>().color = new Color(color.r, color.g, color.b, alpha);
 
                 // Alpha ends at exactly zero and the fade stops, so negative alpha is never kept.
-                if (t < 0.0f)
+                if (alpha < 0.0f)
                 {
                     GetComponent<Image>().color = new Color(color.r, color.g, color.b, 0);
                     on = false;

@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class HealthIndicator : MonoBehaviour {
 
-	GameObject p;
+	GameObject cam;
 	public BotController botc;
 	public GameObject[] ind;
 	public GameObject[] indb;
 	public float proc;
 
 	void Awake() {
-		p = GameObject.Find ("Camera");
+		cam = GameObject.Find ("Camera");
 	}
 
 	void Update () {
@@ -27,7 +27,7 @@ public class HealthIndicator : MonoBehaviour {
 			}
 		}
 		// Faces the object named Camera.
-		transform.LookAt (p.transform.position);
+		transform.LookAt (cam.transform.position);
 	}
 
 

@@ -37,10 +37,10 @@ public class PlayerController : MonoBehaviour {
     public UnityEngine.UI.Text counterXP,counterLEVEL;
     public UnityEngine.UI.Text winXP;
     public UnityEngine.UI.Text evolveXP;
-    private float t;
+    private float foodTimer;
     private Animation anim;
     public int animstate;
-    private int lvl;
+    private int levelUps;
     public int PPL;
     /// <summary>
     /// Jump, eat and attack timers count down to zero; a nonzero value blocks starting any of the
@@ -53,7 +53,7 @@ public class PlayerController : MonoBehaviour {
     public PlayerTriggerCollider PTC;
     public GameObject btnFood;
     private float tbtn;
-    private float trft;
+    private float trForwardTimer;
 
     public int counter1Velociraptor;
     public int counter2Ankylosaurus;
@@ -311,27 +311,27 @@ public class PlayerController : MonoBehaviour {
         }
     }
 
-    bool swimbool;
+    bool swimOn;
     private GameObject testObj;
 
     public void SwimSet(bool b)
     {
-        swimbool = b;
+        swimOn = b;
     }
 
-    float oot = 0f;
+    float airTimer = 0f;
 
     /// <summary>
-    /// Called every frame: the air ticks happen when oot wraps to zero, about every 0.75 s plus one
-    /// frame.
+    /// Called every frame: the air ticks happen when airTimer wraps to zero, about every 0.75 s plus
+    /// one frame.
     /// </summary>
     public void Swim()
     {
-        oot+= Time.deltaTime;
-        if (oot > 0.75f) oot = 0f;
+        airTimer+= Time.deltaTime;
+        if (airTimer > 0.75f) airTimer = 0f;
         if (player.transform.position.y <= 35f)
         {
-            if (oot == 0)
+            if (airTimer == 0)
             {
                 // Underwater each tick costs 2 air; under 20 both red fades flash, and once air
                 // drops below 0 each tick costs 2 health instead.
@@ -348,14 +348,14 @@ public class PlayerController : MonoBehaviour {
                 }
             }
 
-            if (swimbool)
+            if (swimOn)
             {
                 if (player.transform.position.y <= 35f)
                 {
                     player.transform.Translate(transform.forward * runSpeed * Time.deltaTime);
                 }
             }
-            else swimbool = false;
+            else swimOn = false;
 
             if (jumpf == 0 && eatf == 0 && attackf == 0)
             {
@@ -372,7 +372,7 @@ public class PlayerController : MonoBehaviour {
         }
         else
         {
-            if (oot == 0)
+            if (airTimer == 0)
             {
                 // On land each tick restores 10 air, capped at 100.
                 airCurrent+= 10;
@@ -617,10 +617,10 @@ public class PlayerController : MonoBehaviour {
     void Update () {
         // trForward is squashed to 0.01 deep for one frame each second and normal otherwise.
         trForward.localScale = new Vector3(0.35f, 2.28f, 0.4f);
-        trft += Time.deltaTime;
-        if (trft > 1)
+        trForwardTimer += Time.deltaTime;
+        if (trForwardTimer > 1)
         {
-            trft = 0;
+            trForwardTimer = 0;
             trForward.localScale = new Vector3(0.35f, 2.28f, 0.01f);
         }
 
@@ -635,45 +635,45 @@ public class PlayerController : MonoBehaviour {
         if (gm.gameState == GameManager.GameState.Play)
         {
             
-            // XP thresholds 300, 600, 1000, 1500 and 2000 each add one level once; lvl tracks how
-            // many were given, and only one can be given per frame.
-            if (lvl == 0 && gm.playerInfo.XP > 300)
+            // XP thresholds 300, 600, 1000, 1500 and 2000 each add one level once; levelUps tracks
+            // how many were given, and only one can be given per frame.
+            if (levelUps == 0 && gm.playerInfo.XP > 300)
             {
-                lvl++;
+                levelUps++;
                 gm.playerInfo.PLEVEL+=1;
                 SoundPlay("soundCoin");
             }
-            else if (lvl == 1 && gm.playerInfo.XP > 600)
+            else if (levelUps == 1 && gm.playerInfo.XP > 600)
             {
-                lvl++;
+                levelUps++;
                 gm.playerInfo.PLEVEL+=1;
                 SoundPlay("soundCoin");
             }
-            else if (lvl == 2 && gm.playerInfo.XP > 1000)
+            else if (levelUps == 2 && gm.playerInfo.XP > 1000)
             {
-                lvl++;
+                levelUps++;
                 gm.playerInfo.PLEVEL+=1;
                 SoundPlay("soundCoin");
             }
-            else if (lvl == 3 && gm.playerInfo.XP > 1500)
+            else if (levelUps == 3 && gm.playerInfo.XP > 1500)
             {
-                lvl++;
+                levelUps++;
                 gm.playerInfo.PLEVEL+=1;
                 SoundPlay("soundCoin");
             }
-            else if (lvl == 4 && gm.playerInfo.XP > 2000)
+            else if (levelUps == 4 && gm.playerInfo.XP > 2000)
             {
-                lvl++;
+                levelUps++;
                 gm.playerInfo.PLEVEL+=1;
                 SoundPlay("soundCoin");
             }
 
             //Decrease Food every 6 sec
-            t += Time.deltaTime;
+            foodTimer += Time.deltaTime;
             // Every 6 s one food point is lost; at zero food each tick costs 1 health instead.
-            if (t > 6f)
+            if (foodTimer > 6f)
             {
-                t = 0;
+                foodTimer = 0;
                 foodCurrent--;
                 if (foodCurrent <= 0)
                 {

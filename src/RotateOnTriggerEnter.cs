@@ -3,12 +3,12 @@ using UnityEngine;
 public class RotateOnTriggerEnter : MonoBehaviour
 {
 	/// <summary>
-	/// x latches on the first player contact, so the push and spin happen only once.
+	/// triggered latches on the first player contact, so the push and spin happen only once.
 	/// </summary>
-	bool x = false;
+	bool triggered = false;
 	void OnTriggerEnter(Collider col) {
-		if ((x == false) && (col.tag == "playercat"))
-		{x = true;
+		if ((triggered == false) && (col.tag == "playercat"))
+		{triggered = true;
 			// Needs a Rigidbody on this same object.
 			GetComponent<Rigidbody>().AddForce(new Vector3(0, 1400, 0));
 			GetComponent<Rigidbody>().AddTorque(new Vector3(30000, 0, 0));

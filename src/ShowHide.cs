@@ -9,22 +9,22 @@ public class ShowHide : MonoBehaviour {
     public GameObject btn1;
     public GameObject btn2;
 
-    bool b;
+    bool anyActive;
     int i;
 
 	// Update is called once per frame
 	void Update () {
-        b = false;
+        anyActive = false;
 
 for (i = 0; i<menu.Length; i++) {
             if (menu[i].activeSelf)
             {
-                b = true;
+                anyActive = true;
                 break;
             }
         }
 
-        if (b) {
+        if (anyActive) {
             // Checking activeSelf first avoids calling SetActive every frame when nothing has
             // changed.
             if (!btn1.activeSelf)

@@ -11,20 +11,20 @@ public class SpawnBot : MonoBehaviour {
     PlayerController plc;
 
     Transform pl;
-    float d;
-    float md;
+    float dist;
+    float minDist;
 
 	// Use this for initialization
 	void Awake () {
 
-        max = 7;
+        maxCount = 7;
 
         timer = 0.5f;
 
         // Spawns happen only when the player is farther than 70 and closer than 180 from this
         // point.
-        dhi = 180;
-        dlow = 70;
+        distMax = 180;
+        distMin = 70;
 
         pl = GameObject.Find("Player").transform;
         plc = GameObject.Find("GameManager").GetComponent<PlayerController>();
@@ -41,13 +41,13 @@ public class SpawnBot : MonoBehaviour {
     float t;
     float timer;
 
-    int max;
+    int maxCount;
 
     GameObject g;
     int rnd;
 
-    float dhi;
-    float dlow;
+    float distMax;
+    float distMin;
 
     public bool isHuman;
 
@@ -71,34 +71,34 @@ public class SpawnBot : MonoBehaviour {
                 if (rnd == 2) //WOLF
                 {
 
-                    d = Vector3.Distance(pl.position, transform.position);
+                    dist = Vector3.Distance(pl.position, transform.position);
 
-                    if (d < dhi && d > dlow)
+                    if (dist < distMax && dist > distMin)
                     {
                         // The count check uses the array from the last refresh, so objects
-                        // destroyed since then still count toward max until the next refresh.
-                        if (plc.dinos.Length >= 0 && plc.dinos.Length < max)
+                        // destroyed since then still count toward maxCount until the next refresh.
+                        if (plc.dinos.Length >= 0 && plc.dinos.Length < maxCount)
                         {
 
-                            md = 99999;
+                            minDist = 99999;
 
                             plc.dinos = null;
                             plc.dinos = GameObject.FindGameObjectsWithTag("dino");
                             for (int i = 0; i < plc.dinos.Length; i++)
                             {
 
-                                d = Vector3.Distance(plc.dinos[i].transform.position, transform.position);
+                                dist = Vector3.Distance(plc.dinos[i].transform.position, transform.position);
 
                                 // Distances of 0.001 or less are ignored so an object at this
                                 // exact point does not block the spawn.
-                                if (d > 0.001f && d < md)
-                                    md = d;
+                                if (dist > 0.001f && dist < minDist)
+                                    minDist = dist;
 
                             }
 
                             // A new bot appears only if no "dino" is within 15 units; with none
-                            // present, md stays 99999 and the bot spawns.
-                            if (md > 15)
+                            // present, minDist stays 99999 and the bot spawns.
+                            if (minDist > 15)
                             {
                                 g = Instantiate(Resources.Load("BotWolf"), transform.position + new Vector3(0, 1.5f, 0), Quaternion.Euler(new Vector3(0, Random.Range(0, 359), 0))) as GameObject;
                                 g.transform.parent = GameObject.Find("_PolarBearBots").transform;
@@ -117,28 +117,28 @@ public class SpawnBot : MonoBehaviour {
                 else if (rnd == 3) // FOX
                 {
 
-                    d = Vector3.Distance(pl.position, transform.position);
+                    dist = Vector3.Distance(pl.position, transform.position);
 
-                    if (d < dhi && d > dlow)
+                    if (dist < distMax && dist > distMin)
                     {
-                        if (plc.dinos.Length >= 0 && plc.dinos.Length < max)
+                        if (plc.dinos.Length >= 0 && plc.dinos.Length < maxCount)
                         {
 
-                            md = 99999;
+                            minDist = 99999;
 
                             plc.dinos = null;
                             plc.dinos = GameObject.FindGameObjectsWithTag("dino");
                             for (int i = 0; i < plc.dinos.Length; i++)
                             {
 
-                                d = Vector3.Distance(plc.dinos[i].transform.position, transform.position);
+                                dist = Vector3.Distance(plc.dinos[i].transform.position, transform.position);
 
-                                if (d > 0.001f && d < md)
-                                    md = d;
+                                if (dist > 0.001f && dist < minDist)
+                                    minDist = dist;
 
                             }
 
-                            if (md > 15)
+                            if (minDist > 15)
                             {
                                 g = Instantiate(Resources.Load("BotFox"), transform.position + new Vector3(0, 1.5f, 0), Quaternion.Euler(new Vector3(0, Random.Range(0, 359), 0))) as GameObject;
                                 g.transform.parent = GameObject.Find("_PolarBearBots").transform;
@@ -155,28 +155,28 @@ public class SpawnBot : MonoBehaviour {
                 else if (rnd == 4) // STAG
                 {
 
-                    d = Vector3.Distance(pl.position, transform.position);
+                    dist = Vector3.Distance(pl.position, transform.position);
 
-                    if (d < dhi && d > dlow)
+                    if (dist < distMax && dist > distMin)
                     {
-                        if (plc.dinos.Length >= 0 && plc.dinos.Length < max)
+                        if (plc.dinos.Length >= 0 && plc.dinos.Length < maxCount)
                         {
 
-                            md = 99999;
+                            minDist = 99999;
 
                             plc.dinos = null;
                             plc.dinos = GameObject.FindGameObjectsWithTag("dino");
                             for (int i = 0; i < plc.dinos.Length; i++)
                             {
 
-                                d = Vector3.Distance(plc.dinos[i].transform.position, transform.position);
+                                dist = Vector3.Distance(plc.dinos[i].transform.position, transform.position);
 
-                                if (d > 0.001f && d < md)
-                                    md = d;
+                                if (dist > 0.001f && dist < minDist)
+                                    minDist = dist;
 
                             }
 
-                            if (md > 15)
+                            if (minDist > 15)
                             {
                                 g = Instantiate(Resources.Load("BotStag"), transform.position + new Vector3(0, 2, 0), Quaternion.Euler(new Vector3(0, Random.Range(0, 359), 0))) as GameObject;
                                 g.transform.parent = GameObject.Find("_PolarBearBots").transform;
@@ -197,28 +197,28 @@ public class SpawnBot : MonoBehaviour {
                     // tick.
                     if (Random.Range(1, 5) == 2)
                     {
-                        d = Vector3.Distance(pl.position, transform.position);
+                        dist = Vector3.Distance(pl.position, transform.position);
 
-                        if (d < dhi && d > dlow)
+                        if (dist < distMax && dist > distMin)
                         {
-                            if (plc.dinos.Length >= 0 && plc.dinos.Length < max)
+                            if (plc.dinos.Length >= 0 && plc.dinos.Length < maxCount)
                             {
 
-                                md = 99999;
+                                minDist = 99999;
 
                                 plc.dinos = null;
                                 plc.dinos = GameObject.FindGameObjectsWithTag("dino");
                                 for (int i = 0; i < plc.dinos.Length; i++)
                                 {
 
-                                    d = Vector3.Distance(plc.dinos[i].transform.position, transform.position);
+                                    dist = Vector3.Distance(plc.dinos[i].transform.position, transform.position);
 
-                                    if (d > 0.001f && d < md)
-                                        md = d;
+                                    if (dist > 0.001f && dist < minDist)
+                                        minDist = dist;
 
                                 }
 
-                                if (md > 15)
+                                if (minDist > 15)
                                 {
                                     g = Instantiate(Resources.Load("BotPolar"), transform.position + new Vector3(0, 2, 0), Quaternion.Euler(new Vector3(0, Random.Range(0, 359), 0))) as GameObject;
                                     g.transform.parent = GameObject.Find("_PolarBearBots").transform;
@@ -244,28 +244,28 @@ public class SpawnBot : MonoBehaviour {
                 if (rnd == 2) //FISH
                 {
 
-                    d = Vector3.Distance(pl.position, transform.position);
+                    dist = Vector3.Distance(pl.position, transform.position);
 
-                    if (d < dhi && d > dlow)
+                    if (dist < distMax && dist > distMin)
                     {
-                        if (plc.foods.Length >= 0 && plc.foods.Length < max)
+                        if (plc.foods.Length >= 0 && plc.foods.Length < maxCount)
                         {
 
-                            md = 99999;
+                            minDist = 99999;
 
                             plc.foods = null;
                             plc.foods = GameObject.FindGameObjectsWithTag("food");
                             for (int i = 0; i < plc.foods.Length; i++)
                             {
 
-                                d = Vector3.Distance(plc.foods[i].transform.position, transform.position);
+                                dist = Vector3.Distance(plc.foods[i].transform.position, transform.position);
 
-                                if (d > 0.001f && d < md)
-                                    md = d;
+                                if (dist > 0.001f && dist < minDist)
+                                    minDist = dist;
 
                             }
 
-                            if (md > 8)
+                            if (minDist > 8)
                             {
                                 g = Instantiate(Resources.Load("BotFish"), transform.position + new Vector3(0, Random.Range(-1.1f, 1.1f), 0), Quaternion.Euler(new Vector3(0, Random.Range(0, 359), 0))) as GameObject;
                                 g.transform.parent = GameObject.Find("_PolarBearBots").transform;

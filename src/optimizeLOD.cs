@@ -8,42 +8,42 @@ using UnityEngine.SceneManagement;
 public class optimizeLOD : MonoBehaviour {
     public float dist;
     public bool on;
-    int x;
-    GameObject[] g;
+    int index;
+    GameObject[] objs;
     Vector3 vdist;
 
     void Awake()
     {
         // Only objects tagged dino at Awake are tracked; ones made later are never culled.
-        g = GameObject.FindGameObjectsWithTag("dino");
-        Debug.Log("<color=red>OBJS:" + g.Length + "</color>");
+        objs = GameObject.FindGameObjectsWithTag("dino");
+        Debug.Log("<color=red>OBJS:" + objs.Length + "</color>");
 
     }
 	void Update () {
-        if (on && g.Length > 0)
+        if (on && objs.Length > 0)
         {
-            // x is incremented first, so the first pass starts at index 1.
+            // index is incremented first, so the first pass starts at index 1.
             for (int i = 1;i <= 5;i++)
             {
-                x++;
-                if (x >= g.Length) x = 0;
+                index++;
+                if (index >= objs.Length) index = 0;
 
-                if (g[x] != null)
+                if (objs[index] != null)
                 {
-                    vdist = g[x].transform.position - transform.position;
+                    vdist = objs[index].transform.position - transform.position;
 
-                    if (g[x].activeSelf)
+                    if (objs[index].activeSelf)
                     {
                         if (vdist.magnitude >= dist)
                         {
-                            g[x].SetActive(false);
+                            objs[index].SetActive(false);
                         }
                     }
                     else
                     {
                         if (vdist.magnitude <= dist)
                         {
-                            g[x].SetActive(true);
+                            objs[index].SetActive(true);
                         }
                     }
                 }
